@@ -1,0 +1,564 @@
+using System;
+using System.Drawing;
+using System.Timers;
+using System.Windows.Forms;
+using MMS;
+
+
+namespace PDADisplay
+{
+	/// <summary>
+	/// This class provides a simple PDA display emulator.
+    /// It uses all the standard MS .NET controls and Classes.
+   	/// </summary>
+
+	public class PDA_Display : PictureBox
+	{
+		  public struct PDA_Menu
+		  {
+			  public string text;				// Menu text
+			  public bool   style;			    // Bold/UnBold ? 
+			  public Color  fontClr;			// Font color
+			  public float  yPosition;			// Y-position in %
+		  }
+
+
+		  // ------------------------------------------------------------
+		  // InitialVariables
+		  // ------------------------------------------------------------
+		  bool bMenuSelected = false;
+		  int  nCurrentPageNumber;
+		  int  nMaxPageNumber;
+		  bool bAutoSlide;				//  Standard values
+		  bool bPictures; 
+		  bool bSounds;
+		  public bool AutoSlide{ get{ return bAutoSlide; } set{ bAutoSlide=value; } }
+		  public bool Pictures { get{ return bPictures; } set{ bPictures=value; } }
+		  public bool Sounds   { get{ return bSounds;   } set{ bSounds=value;   } }
+   
+		  public int MaxPageNumber{ set{ nMaxPageNumber=value;} } 
+
+		  System.Timers.Timer  timer;
+   
+		  PDA_Menu   tMenuItem_1 = new PDA_Menu();
+		  PDA_Menu   tMenuItem_2 = new PDA_Menu();
+		  PDA_Menu   tMenuItem_3 = new PDA_Menu();
+
+		  public Smil smilDocument = new Smil();
+
+		  Bitmap        PDA_image;
+		  Graphics      PDA_grfxContext;
+		  MCI           PDA_sound;
+   
+
+		  // ------------------------------------------------------------
+		  // Construction: Create a PDA-Emulator
+		  // ------------------------------------------------------------
+
+          public PDA_Display(Form parentForm, bool bStandalone)
+		  {
+
+              // The 120x200 client size is the reference space for the layout maths: region values
+              // are scaled by Width/120 and Height/200.
+              ClientSize      = new Size(120, 200);
+              BorderStyle     = BorderStyle.Fixed3D;
+			  Dock            = DockStyle.Fill;
+			  Parent          = parentForm;
+			  // Handlers run in the order they are added; the menu-item handlers come before
+			  // OnMouseDown so a toggle clears bMenuSelected before the refresh check.
+			  MouseDown      += new MouseEventHandler(OnMouseDown_Arrows);
+			  MouseDown      += new MouseEventHandler(OnMouseDown_Pictures);
+			  MouseDown      += new MouseEventHandler(OnMouseDown_Sounds);
+			  MouseDown      += new MouseEventHandler(OnMouseDown);
+			  MouseDown      += new MouseEventHandler(OnMouseDown_MenuButton);
+			  // Quit and the auto-sliding menu entry are only wired when standalone, so an
+			  // embedded display cannot dispose itself or toggle auto-advance.
+			  if (bStandalone)
+			  {
+			      MouseDown	 += new MouseEventHandler(OnMouseDown_QuitButton);
+			      MouseDown	 += new MouseEventHandler(OnMouseDown_AutoSliding);
+			  }
+			  
+			  MouseMove      += new MouseEventHandler(OnMouseMove_LeftArrow);
+			  MouseMove      += new MouseEventHandler(OnMouseMove_RightArrow);
+		      MouseMove      += new MouseEventHandler(OnMouseMove_Pictures);
+			  MouseMove      += new MouseEventHandler(OnMouseMove_Sounds);
+			  MouseMove      += new MouseEventHandler(OnMouseMove);
+			  MouseMove      += new MouseEventHandler(OnMouseMove_MenuButton);
+			  if (bStandalone)
+			  {
+			      MouseMove	 += new MouseEventHandler(OnMouseMove_QuitButton);
+			      MouseMove  += new MouseEventHandler(OnMouseMove_AutoSliding);
+			  }
+			  tMenuItem_1.text    = "Pictures";
+			  // Each flag starts on, and the menu item's bold style mirrors it; the toggle
+			  // handlers keep the two assigned together.
+			  tMenuItem_1.style   = bPictures = true;
+			  tMenuItem_1.fontClr = Color.Black;
+			  tMenuItem_1.yPosition = 50;
+
+			  tMenuItem_2.text    = "Sounds";
+			  tMenuItem_2.style   = bSounds = true;
+			  tMenuItem_2.fontClr = Color.Black;
+			  tMenuItem_2.yPosition = 80;
+
+			  tMenuItem_3.text    = "Auto Sliding";
+			  tMenuItem_3.style   = bAutoSlide = true;
+			  tMenuItem_3.fontClr = Color.Black;
+			  // Menu y positions are in the 200-high reference space; the hit tests scale them by
+			  // Height/200.
+			  tMenuItem_3.yPosition = 120;
+
+			  // Create a virtual image       
+              PDA_image       = new Bitmap(Width, Height);
+              PDA_grfxContext = Graphics.FromImage(PDA_image);
+
+			  nCurrentPageNumber = 0;
+			  nMaxPageNumber     = 0;
+
+			  timer = new System.Timers.Timer();
+			  timer.Elapsed += new ElapsedEventHandler(TimerEvent);
+     		  timer.Enabled  = false;     
+			  // One-shot timer: ShowSlide re-arms it for each slide, so auto-advance steps once
+			  // per slide duration.
+			  timer.AutoReset= false;
+		  }
+
+
+		  protected override void OnPaint(PaintEventArgs e)
+		  {
+			  Graphics   graph = e.Graphics;
+
+			  // The whole frame is redrawn into the back buffer each paint, which wipes any hover
+			  // colours and an open menu.
+			  PDA_grfxContext.Clear(Color.DarkGray);
+			  
+			  DrawLeftArrow(Color.Black);
+			  DrawRightArrow(Color.Black);
+			  PDA_grfxContext.DrawLine(new Pen(Color.Black, 2), 0, 25, PDA_image.Width, 25);
+			  DrawMenuButton(Color.Black, Color.DarkGray);
+			  DrawQuitButton(Color.Black, Color.DarkGray);
+			  DrawPictureSymbol(bPictures);
+			  DrawSpeakerSymbol(bSounds);
+			  DrawAutoSlidingSymbol(bAutoSlide);
+			  
+			  string strInfo;
+			  if (nMaxPageNumber>0)
+    			  strInfo = string.Format("Slide {0} of {1}", nCurrentPageNumber+1, nMaxPageNumber);
+              else
+   			      strInfo = string.Format("no Slides");
+			  
+			  SizeF size = graph.MeasureString(strInfo, 
+				                               new Font("Verdana", 8, FontStyle.Bold) );
+			  PDA_grfxContext.DrawString(strInfo, new Font("Verdana", 8, FontStyle.Bold ), 
+  				                         new SolidBrush(Color.Black), (PDA_image.Width-size.Width)*0.5f, 5);
+			  // Slide content is drawn after the chrome so pictures and text sit on top of it.
+			  ShowSlide();
+   		      graph.DrawImage(PDA_image, 0, 0, Width, Height);
+		  }
+
+		  protected override void OnSizeChanged(EventArgs e)
+		  {
+				  base.OnSizeChanged(e);
+			      Invalidate();
+		  }
+
+		  public void ShowSlide()
+		  {
+			  if (nMaxPageNumber==0) return;
+			  AddPicture();
+			  AddText();
+			  AddSound();
+			  // Duration is in seconds; for example 5 gives a 5000 ms interval.
+			  timer.Interval = (1000) * smilDocument.arSlides[nCurrentPageNumber].dDuration;
+			  if (bAutoSlide) timer.Enabled=true;
+		  }
+
+  		  public bool AddText(string text, int left, int top, int width, int height)
+  		  {
+  			if (text.Length==0) return false;
+ 
+ 			// Scales reference coordinates to the buffer; at 240x400, left 60 becomes 120.
+ 			int l = left   * PDA_image.Width  / 120; 
+            int t = top    * PDA_image.Height / 200; 
+            int r = width  * PDA_image.Width  / 120; 
+            int b = height * PDA_image.Height / 200; 
+ 			// Keeps content below the header line drawn at y 25, and caps height at 80% of the
+ 			// buffer height.
+ 			if (t<25) t=27;
+  			if (b>PDA_image.Height*0.8) b=(int)(PDA_image.Height*0.8);
+ 			RectangleF rect=new RectangleF(l, t, r, b);
+ 			PDA_grfxContext.DrawString(text, new Font("Verdana", 8, FontStyle.Regular), new SolidBrush(Color.Black), rect); 
+
+ 			return true;
+  		  }
+
+  		  public bool AddText()
+  		  {
+			  try
+			  {  
+    			  // Any failure here (no slides, missing file, unreadable text) is caught and
+    			  // reported as false.
+    			  System.IO.StreamReader stream = new System.IO.StreamReader(smilDocument.arSlides[nCurrentPageNumber].strUrlText);
+     			  string id;
+    			  id=smilDocument.arSlides[nCurrentPageNumber].strTextRegionID;
+				  int ptr=0;
+				  // ptr tracks the foreach position so the matching region can be read by index.
+				  foreach(Smil.Region ID in smilDocument.arRegions)
+				  {
+					  if (ID.strID==id)
+  				      return AddText(stream.ReadToEnd(), smilDocument.arRegions[ptr].nLeft, smilDocument.arRegions[ptr].nTop, smilDocument.arRegions[ptr].nWidth, smilDocument.arRegions[ptr].nHeight);
+					  ptr++;
+				  }
+			      // With no matching region the text spans the whole document area from the
+			      // origin.
+			      return AddText(stream.ReadToEnd(), 0, 0, smilDocument.nWidth, smilDocument.nHeight);
+			  }
+			  catch
+			  {
+				  return false;
+			  }
+ 		  }   
+  
+ 		  public bool AddPicture(string fileName, int left, int top, int width, int height)
+ 		  {
+ 			if (fileName.Length==0) return false;
+ 
+            int l = left   * PDA_image.Width  / 120;
+            int t = top    * PDA_image.Height / 200; 
+            int r = width  * PDA_image.Width  / 120; 
+            int b = height * PDA_image.Height / 200; 
+
+ 			if (t<25) t=27;
+  			if (b>PDA_image.Height*0.8) b=(int)(PDA_image.Height*0.8);
+
+ 			// With pictures off, an outline of the region stands in for the image so the layout
+ 			// stays visible.
+ 			if (bPictures)
+   			    PDA_grfxContext.DrawImage(Image.FromFile(fileName), l, t, r, b);
+   			else
+   				PDA_grfxContext.DrawRectangle(new Pen(Color.Black), l, t, r, b);
+
+ 			// Returns whether an image was drawn, not whether drawing succeeded.
+ 			return bPictures;
+		  }
+  
+ 		  public bool AddPicture()
+ 		  {
+			  try
+			  {  
+     			  string id;
+    			  id=smilDocument.arSlides[nCurrentPageNumber].strImageRegionID;
+				  int ptr=0;
+				  foreach(Smil.Region ID in smilDocument.arRegions)
+				  {
+					  if (ID.strID==id)
+  				      return AddPicture(smilDocument.arSlides[nCurrentPageNumber].strUrlImage, smilDocument.arRegions[ptr].nLeft, smilDocument.arRegions[ptr].nTop, smilDocument.arRegions[ptr].nWidth, smilDocument.arRegions[ptr].nHeight);
+					  ptr++;
+				  }
+  			      return AddPicture(smilDocument.arSlides[nCurrentPageNumber].strUrlImage,0, 0, smilDocument.nWidth, smilDocument.nHeight);
+			  }
+			  catch
+			  {
+				  return false;
+			  }
+		  }
+ 		  /// <summary>
+ 		  /// A new MCI object is opened on every slide display, including repaints, always under
+ 		  /// the default alias.
+ 		  /// </summary>
+ 		  public bool AddSound()
+ 		  {
+ 			if (!bSounds) return false;
+			try
+			{
+	  		  PDA_sound = new MCI(smilDocument.arSlides[nCurrentPageNumber].strUrlAudio);
+			  PDA_sound.Play();	
+			  return true;
+			}
+			catch
+			{
+				return false;
+			}
+ 
+		  }
+		  
+
+		  public Bitmap GetPDAImage()
+		  {
+			  return PDA_image;
+		  }
+
+		  // ------------------------------------------------------------   
+		  // Drawing
+		  // ------------------------------------------------------------   
+ 
+		  void DrawLeftArrow(Color shapeClr)
+		  {   
+			  Point[] points=
+			  {   new Point( 3, 10),
+                  new Point(15,  3), 
+                  new Point(15, 17)};
+
+			  PDA_grfxContext.DrawPolygon(new Pen(shapeClr, 2), points);
+		  }
+
+		  void DrawRightArrow(Color shapeClr)
+		  {   
+			  Point[] points=
+			  {   new Point(PDA_image.Width- 3, 10),
+                  new Point(PDA_image.Width-15,  3), 
+                  new Point(PDA_image.Width-15, 17)};
+
+			  PDA_grfxContext.DrawPolygon(new Pen(shapeClr, 2), points);
+		  }
+
+
+		  void DrawMenuButton(Color bckGrClr, Color fontClr)
+		  {   
+			  PDA_grfxContext.FillRectangle(new SolidBrush(bckGrClr),     
+				  0, PDA_image.Height-17, 35, 17);
+			  PDA_grfxContext.DrawString("Menu", new Font("Verdana", 8, FontStyle.Regular ), new SolidBrush(fontClr), new RectangleF(0, PDA_image.Height-17, 35, 17 ));
+		  }
+
+		  void DrawQuitButton(Color bckGrClr, Color fontClr)
+		  {   
+			  PDA_grfxContext.FillRectangle(new SolidBrush(bckGrClr),     
+				  PDA_image.Width-35, PDA_image.Height-17, 35, 17);
+			  PDA_grfxContext.DrawString(" Quit", new Font("Verdana", 8, FontStyle.Regular ), new SolidBrush(fontClr), new RectangleF(PDA_image.Width-35, PDA_image.Height-17, 35, 17 ));
+		  }
+
+		  void DrawPDAMenuItem(PDA_Menu item)
+		  {   
+			  FontStyle style= FontStyle.Regular;
+			  if (item.style) style = FontStyle.Bold | FontStyle.Underline;
+
+			  PDA_grfxContext.DrawString(item.text, new Font("Verdana", 10, style ), new SolidBrush(item.fontClr), new RectangleF(PDA_image.Width/10, item.yPosition, PDA_image.Width, 20));
+		  }
+
+		  void DrawPictureSymbol(bool isOn)
+		  {
+			  Color fontcolor = Color.Black;
+			  if (!isOn) fontcolor = Color.Gray;
+			  PDA_grfxContext.DrawRectangle(new Pen(fontcolor, 2), 50, PDA_image.Height-17, 17, 15);
+			  PDA_grfxContext.DrawString("P", new Font("Verdana", 10, FontStyle.Bold ), new SolidBrush(fontcolor), new RectangleF(52, PDA_image.Height-18, 17, 15 ));
+		  }
+  
+		  void DrawSpeakerSymbol(bool isOn)
+		  {
+			  Point[] points=
+			  { 
+                  new Point( 80, PDA_image.Height- 5),
+                  new Point( 80, PDA_image.Height-15), 
+                  new Point( 85, PDA_image.Height-15), 
+                  new Point( 90, PDA_image.Height-20), 
+                  new Point( 90, PDA_image.Height- 0), 
+                  new Point( 85, PDA_image.Height- 5) 
+			  };
+ 			  if (isOn)
+			      PDA_grfxContext.FillPolygon(new SolidBrush(Color.Black), points);
+			  else
+				  PDA_grfxContext.FillPolygon(new SolidBrush(Color.Gray), points);
+		  }
+
+		  void DrawAutoSlidingSymbol(bool isOn)
+		  {
+			  Color fontcolor = Color.Black;
+			  if (!isOn) fontcolor = Color.Gray;
+			  PDA_grfxContext.DrawRectangle(new Pen(fontcolor, 2), 105, PDA_image.Height-17, 17, 15);
+			  PDA_grfxContext.DrawString(">", new Font("Verdana", 10, FontStyle.Bold ), new SolidBrush(fontcolor), new RectangleF(107, PDA_image.Height-18, 17, 15 ));
+		  }
+
+
+		  // ------------------------------------------------------------
+		  // Events
+		  // ------------------------------------------------------------
+      
+		  void TimerEvent(Object obj, ElapsedEventArgs args)
+		  {
+			  // Stops at the last slide instead of wrapping; the final slide is shown again and
+			  // the timer re-armed.
+			  if (nCurrentPageNumber+1 < nMaxPageNumber) nCurrentPageNumber++;
+			  ShowSlide();
+			  // Elapsed fires on a thread-pool thread, so this handler runs off the UI thread.
+			  Invalidate();
+		  }
+
+		  /// <summary>
+		  /// Repaints the plain screen before other handling, except while the menu is open, so the
+		  /// drawn menu is not erased.
+		  /// </summary>
+		  public void OnMouseDown(Object sender, MouseEventArgs e)
+		  {
+			  //  Draw default window before executing clicked action.
+
+			  if (!bMenuSelected) this.Refresh();
+		  }
+	   
+		  public void OnMouseDown_Arrows(Object sender, MouseEventArgs e)
+		  {
+			  if (e.Button!=System.Windows.Forms.MouseButtons.Left) return;
+			  // The top-left sixth by top tenth is the left-arrow hot zone, matching the arrow
+			  // drawn at x 3 to 15.
+			  if ((e.X < Width/6) &&
+				  (e.Y < Height/10) )
+			  {
+				  // Already on the first slide: return with no redraw.
+				  if (nCurrentPageNumber<=0) return;
+				  nCurrentPageNumber--;
+			  }
+
+			  if ((e.X > Width*5/6) &&
+				  (e.Y < Height/10) )
+			  {
+				  // Already on the last slide, or no slides (max 0 gives -1): return with no
+				  // redraw.
+				  if (nCurrentPageNumber>=nMaxPageNumber-1) return;
+				  nCurrentPageNumber++;
+			  }
+
+			  Invalidate();
+			  ShowSlide();
+		  }
+
+		  public void OnMouseDown_MenuButton(Object sender, MouseEventArgs e)
+		  {
+			  if (e.Button!=System.Windows.Forms.MouseButtons.Left) return;
+			  // The bottom-left corner is the Menu button; items are drawn into the buffer and
+			  // appear on the next mouse move, which copies it to the screen.
+			  if ((e.X < Width/6) &&
+				  (e.Y > Height*9/10) )
+			  {
+				  bMenuSelected = true;
+				  DrawPDAMenuItem(tMenuItem_1);
+				  DrawPDAMenuItem(tMenuItem_2);
+				  DrawPDAMenuItem(tMenuItem_3);
+			  }
+		  }
+
+		  public void OnMouseDown_QuitButton(Object sender, MouseEventArgs e)
+		  {
+			  if (e.Button!=System.Windows.Forms.MouseButtons.Left) return;
+			  if ((e.X > Width*5/6) &&
+				  (e.Y > Height*9/10) )
+			  {
+				  // Disposing the control is how Quit closes the display.
+				  Dispose();
+			  }
+		  }
+	   
+		  public void OnMouseDown_Pictures(Object sender, MouseEventArgs e)
+		  {
+			  if (!bMenuSelected) return;
+			  // An item is hit when the click falls within the tenth of the height just above its
+			  // scaled y; e.g. Height 200, yPosition 80 gives 60 to 80.
+			  float y = tMenuItem_1.yPosition*Height/200.0f;
+			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  {
+				  bMenuSelected=false;
+				  // Choosing any item closes the menu, and the flag and its bold style flip
+				  // together.
+				  tMenuItem_1.style = bPictures = !bPictures;
+			  }
+		  }
+
+		  public void OnMouseDown_Sounds(Object sender, MouseEventArgs e)
+		  {
+			  if (!bMenuSelected) return;
+			  float y = tMenuItem_2.yPosition*Height/200.0f;
+			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  {
+				  bMenuSelected=false;
+				  tMenuItem_2.style = bSounds = !bSounds;
+			  }
+		  }
+
+		  public void OnMouseDown_AutoSliding(Object sender, MouseEventArgs e)
+		  {
+			  if (!bMenuSelected) return;
+			  float y = tMenuItem_3.yPosition*Height/200.0f;
+			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  {
+				  bMenuSelected=false;
+			      tMenuItem_3.style = bAutoSlide = !bAutoSlide;
+			  }
+		  }
+
+		  public void OnMouseMove(Object sender, MouseEventArgs e)
+		  {
+			  // Copies the back buffer straight to the window so hover highlights show without a
+			  // full repaint.
+			  Graphics graph = Graphics.FromHwnd(Handle);
+			  graph.DrawImage(PDA_image, 0, 0, Width, Height);
+		  }
+	   
+		  public void OnMouseMove_LeftArrow(Object sender, MouseEventArgs e)
+		  {
+			  // An arrow is highlighted only when a move that way is possible.
+			  if ((e.X < Width/6) &&
+				  (e.Y < Height/10) &&
+				  (nCurrentPageNumber>0) )
+				  DrawLeftArrow(Color.DarkRed);
+			  else
+				  DrawLeftArrow(Color.Black);
+		  }
+
+		  public void OnMouseMove_RightArrow(Object sender, MouseEventArgs e)
+		  {
+			  if ((e.X > Width*5/6) &&
+				  (e.Y < Height/10) &&
+				  (nCurrentPageNumber+1<nMaxPageNumber) )
+				  DrawRightArrow(Color.DarkRed);
+			  else
+				  DrawRightArrow(Color.Black);
+		  }
+
+		  public void OnMouseMove_MenuButton(Object sender, MouseEventArgs e)
+		  {
+			  if ((e.X < Width/6) &&
+				  (e.Y > Height*9/10) )
+				  DrawMenuButton(Color.DarkRed, Color.WhiteSmoke);
+			  else
+				  DrawMenuButton(Color.Black, Color.DarkGray);
+		  }
+
+		  public void OnMouseMove_QuitButton(Object sender, MouseEventArgs e)
+		  {
+			  if ((e.X > Width*5/6) &&
+				  (e.Y > Height*9/10) )
+				  DrawQuitButton(Color.DarkRed, Color.WhiteSmoke);
+			  else
+				  DrawQuitButton(Color.Black, Color.DarkGray);
+		  }
+	   
+		  public void OnMouseMove_Pictures(Object sender, MouseEventArgs e)
+		  {
+			  if (!bMenuSelected) return;
+			  float y = tMenuItem_1.yPosition*Height/200.0f;
+			  tMenuItem_1.fontClr = Color.Black;
+			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			      tMenuItem_1.fontClr = Color.DarkRed;
+			  DrawPDAMenuItem(tMenuItem_1);
+		  }
+
+		  public void OnMouseMove_Sounds(Object sender, MouseEventArgs e)
+		  {
+			  if (!bMenuSelected) return;
+			  float y = tMenuItem_2.yPosition*Height/200.0f;
+			  tMenuItem_2.fontClr = Color.Black;
+			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			      tMenuItem_2.fontClr = Color.DarkRed;
+			  DrawPDAMenuItem(tMenuItem_2);
+		  }
+		  public void OnMouseMove_AutoSliding(Object sender, MouseEventArgs e)
+		  {
+			  if (!bMenuSelected) return;
+			  float y = tMenuItem_3.yPosition*Height/200.0f;
+			  tMenuItem_3.fontClr = Color.Black;
+			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			      tMenuItem_3.fontClr = Color.DarkRed;
+			  DrawPDAMenuItem(tMenuItem_3);
+		  }
+
+	} 
+} 
