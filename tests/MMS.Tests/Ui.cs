@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// Windows Forms keeps one message loop a thread, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Answers the programs' modal dialogs as a user would: a Windows Forms timer runs inside the
+/// dialog's own message loop, finds the new modal form, notes its message and presses a button.
+/// </summary>
+static class Ui
+{
+	public static List<string> Answer(params Action<Form>[] arAnswers)
+	{
+		List<string> arTexts = new List<string>();
+		List<Form> arDone = new List<Form>();
+		Timer timer = new Timer();
+		timer.Interval = 100;
+		timer.Tick += delegate
+		{
+			foreach (Form f in Application.OpenForms)
+				if (f.Modal && !arDone.Contains(f))
+				{
+					arDone.Add(f);
+					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+					arTexts.Add(text != null ? (string) text.GetValue(f) : f.Text);
+					arAnswers[arTexts.Count - 1](f);
+					if (arTexts.Count == arAnswers.Length)
+						timer.Stop();
+					return;
+				}
+		};
+		timer.Start();
+		return arTexts;
+	}
+
+	/// <summary>Presses the button whose label, without its access key, is strButton.</summary>
+	public static Action<Form> Press(string strButton)
+	{
+		return f => Find<Button>(f, b => b.Text.Replace("&", "") == strButton).PerformClick();
+	}
+
+	/// <summary>Types into the dialog's text box, or the file name box of a file dialog, then presses.</summary>
+	public static Action<Form> Type(string strText, string strButton)
+	{
+		return f =>
+		{
+			Control box = Find<Control>(f, c => c is TextBox || (c.GetType() == typeof(ComboBox) && ((ComboBox) c).DropDownStyle == ComboBoxStyle.DropDown));
+			box.Text = strText;
+			Press(strButton)(f);
+		};
+	}
+
+	public static T Find<T>(Control parent, Predicate<T> match = null) where T : Control
+	{
+		foreach (Control c in parent.Controls)
+		{
+			if (c is T && (match == null || match((T) c)))
+				return (T) c;
+			T found = Find<T>(c, match);
+			if (found != null)
+				return found;
+		}
+		return null;
+	}
+
+	public static void Pump(int nMilliseconds)
+	{
+		DateTime end = DateTime.Now.AddMilliseconds(nMilliseconds);
+		while (DateTime.Now < end)
+		{
+			Application.DoEvents();
+			System.Threading.Thread.Sleep(10);
+		}
+	}
+
+	/// <summary>A fresh folder made the working directory, as a user starts a program beside its message.</summary>
+	public static string Folder()
+	{
+		string strDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+		Directory.CreateDirectory(strDir);
+		Environment.CurrentDirectory = strDir;
+		return strDir;
+	}
+}
