@@ -342,7 +342,8 @@ namespace MMS
 			// make sure we don't redraw
 			BeginUpdate();
 			
-			// clear nodes
+			// clear nodes; the selection is dropped first, so no AfterSelect runs on a half-cleared tree
+			SelectedNode = null;
 			Nodes.Clear();
 			
 			// add properties node
