@@ -87,3 +87,25 @@ static class Ui
 		return strDir;
 	}
 }
+
+/// <summary>A message of two slides with its media, written into a fresh working folder.</summary>
+static class Media
+{
+	public static string Message()
+	{
+		string strDir = Ui.Folder();
+		using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(8, 8))
+			bmp.Save("pic.png", System.Drawing.Imaging.ImageFormat.Png);
+		File.WriteAllText("one.txt", "Hello");
+		File.WriteAllText("one.wav", "RIFF");
+		File.WriteAllText("two.wav", "RIFF");
+		File.WriteAllText("msg.mms",
+			"<smil><head><meta name='title' content='Trip'/><meta name='author' content='Ann'/>" +
+			"<layout><root-layout width='120' height='200'/>" +
+			"<region id='Pic' width='120' height='100' top='0' left='0'/>" +
+			"<region id='Words' width='120' height='100' top='100' left='0'/></layout></head>" +
+			"<body><par dur='2s'><text src='one.txt' region='Words'/><img src='pic.png' region='Pic'/><audio src='one.wav'/></par>" +
+			"<par dur='3s'><audio src='two.wav'/></par></body></smil>");
+		return Path.Combine(strDir, "msg.mms");
+	}
+}
