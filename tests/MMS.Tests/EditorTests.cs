@@ -245,4 +245,22 @@ public class EditorTests
 			Assert.Equal(5.0, smil.arSlides[0].dDuration);
 		}
 	}
+
+	[Fact]
+	public void DeletingShownSlideKeepsPreviewOnOwnSlide()
+	{
+		using (Editor editor = Start())
+		{
+			Click(editor, 1, 0);
+			PDA_Display display = Ui.Find<PDA_Display>(editor);
+			Pda.Right(display);
+			SmilTree tree = Tree(editor);
+			tree.SelectedNode = tree.Nodes[2];
+			Ui.Answer(Ui.Press("Yes"));
+			Click(editor, 1, 3);
+			tree.SelectedNode = tree.Nodes[0];
+			display.Refresh();
+			Assert.Equal(0, Pda.Page(display));
+		}
+	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Xunit;
 
@@ -95,7 +96,10 @@ static class Media
 	{
 		string strDir = Ui.Folder();
 		using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(8, 8))
+		{
+			System.Drawing.Graphics.FromImage(bmp).Clear(System.Drawing.Color.Red);
 			bmp.Save("pic.png", System.Drawing.Imaging.ImageFormat.Png);
+		}
 		File.WriteAllText("one.txt", "Hello");
 		File.WriteAllText("one.wav", "RIFF");
 		File.WriteAllText("two.wav", "RIFF");
@@ -107,5 +111,53 @@ static class Media
 			"<body><par dur='2s'><text src='one.txt' region='Words'/><img src='pic.png' region='Pic'/><audio src='one.wav'/></par>" +
 			"<par dur='3s'><audio src='two.wav'/></par></body></smil>");
 		return Path.Combine(strDir, "msg.mms");
+	}
+}
+
+/// <summary>Reads the handheld display as its user sees it, and drives its mouse.</summary>
+static class Pda
+{
+	/// <summary>The zero-based slide shown, the one the display's "Slide N of M" names.</summary>
+	public static int Page(PDADisplay.PDA_Display display)
+	{
+		return (int) typeof(PDADisplay.PDA_Display).GetField("nCurrentPageNumber", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(display);
+	}
+
+	/// <summary>Raises MouseDown (or MouseMove) at x, y given as fractions of the display's size.</summary>
+	public static void Mouse(Control c, string strEvent, double x, double y)
+	{
+		MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, (int) (x * c.Width), (int) (y * c.Height), 0);
+		typeof(Control).GetMethod("On" + strEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+		Ui.Pump(100);
+	}
+
+	public static void Left(Control c) { Mouse(c, "MouseDown", 0.05, 0.05); }
+	public static void Right(Control c) { Mouse(c, "MouseDown", 0.95, 0.05); }
+
+	/// <summary>Opens the display's Menu and picks the item drawn at nY (Pictures 50, Sounds 80, Auto Sliding 120).</summary>
+	public static void Menu(Control c, int nY)
+	{
+		Mouse(c, "MouseDown", 0.05, 0.97);
+		Mouse(c, "MouseDown", 0.5, (nY - 10) / 200.0);
+	}
+}
+
+/// <summary>What native code (the winmm stand-in) writes to stderr while an action runs.</summary>
+static class StdErr
+{
+	[DllImport("libc")] static extern int dup(int fd);
+	[DllImport("libc")] static extern int dup2(int fdOld, int fdNew);
+	[DllImport("libc")] static extern int open(string strPath, int nFlags, int nMode);
+	[DllImport("libc")] static extern int close(int fd);
+
+	public static string Capture(Action action)
+	{
+		string strFile = Path.GetTempFileName();
+		int fdSaved = dup(2), fd = open(strFile, 1, 0);
+		dup2(fd, 2);
+		close(fd);
+		try { action(); }
+		finally { dup2(fdSaved, 2); close(fdSaved); }
+		return File.ReadAllText(strFile);
 	}
 }

@@ -36,7 +36,8 @@ namespace PDADisplay
 		  public bool Pictures { get{ return bPictures; } set{ bPictures=value; } }
 		  public bool Sounds   { get{ return bSounds;   } set{ bSounds=value;   } }
    
-		  public int MaxPageNumber{ set{ nMaxPageNumber=value;} } 
+		  // A message with fewer slides than the shown page number shows its last slide.
+		  public int MaxPageNumber{ set{ nMaxPageNumber=value; nCurrentPageNumber=Math.Min(nCurrentPageNumber, Math.Max(0, value-1));} } 
 
 		  System.Timers.Timer  timer;
    
@@ -165,13 +166,19 @@ namespace PDADisplay
 
 		  public void ShowSlide()
 		  {
-			  if (nMaxPageNumber==0) return;
+			  // The message may have lost slides before MaxPageNumber is set again (the Editor's
+			  // Delete Slide): nothing is shown of a slide that is gone.
+			  if (nMaxPageNumber==0 || nCurrentPageNumber>=smilDocument.arSlides.Length) return;
 			  AddPicture();
 			  AddText();
 			  AddSound();
-			  // Duration is in seconds; for example 5 gives a 5000 ms interval.
+			  // Duration is in seconds; for example 5 gives a 5000 ms interval. Setting Interval
+			  // re-arms a timer that has run once, so it is set only while auto sliding, and a
+			  // slide without a duration is not auto-advanced.
+			  timer.Enabled=false;
+			  if (!bAutoSlide || smilDocument.arSlides[nCurrentPageNumber].dDuration<=0) return;
 			  timer.Interval = (1000) * smilDocument.arSlides[nCurrentPageNumber].dDuration;
-			  if (bAutoSlide) timer.Enabled=true;
+			  timer.Enabled=true;
 		  }
 
   		  public bool AddText(string text, int left, int top, int width, int height)
