@@ -74,9 +74,10 @@ public class ViewerTests
 			Assert.Equal(Color.DarkRed.ToArgb(), image.GetPixel(image.Width - 15, 10).ToArgb());
 			Pda.Left(display);
 			Assert.Equal(0, Pda.Page(display));
-			Pda.Right(display);
-			Pda.Right(display);
+			string strPlayed = StdErr.Capture(() => { Pda.Right(display); Pda.Right(display); });
 			Assert.Equal(1, Pda.Page(display));
+			Assert.Contains("play two.wav", strPlayed);
+			Assert.DoesNotContain("one.wav", strPlayed);
 			Pda.Mouse(display, "MouseMove", 0.95, 0.05);
 			Assert.Equal(Color.Black.ToArgb(), image.GetPixel(image.Width - 15, 10).ToArgb());
 			Pda.Left(display);

@@ -272,10 +272,12 @@ namespace PDADisplay
 		  }
  		  /// <summary>
  		  /// A new MCI object is opened on every slide display, including repaints, always under
- 		  /// the default alias.
+ 		  /// the default alias; the one before is closed first, so the alias is free for this
+ 		  /// slide's own file.
  		  /// </summary>
  		  public bool AddSound()
  		  {
+ 			if (PDA_sound != null) PDA_sound.Stop();
  			if (!bSounds) return false;
 			try
 			{
