@@ -263,4 +263,21 @@ public class EditorTests
 			Assert.Equal(0, Pda.Page(display));
 		}
 	}
+
+	[Fact]
+	public void PreviewShowsSelectedMessageAndAutoAdvances()
+	{
+		string strFile = Media.Message();
+		File.WriteAllText(strFile, File.ReadAllText(strFile).Replace("'2s'", "'0.5s'"));
+		using (Editor editor = Start())
+		{
+			string strPlayed = StdErr.Capture(() => Open(editor, strFile));
+			PDA_Display display = Ui.Find<PDA_Display>(editor);
+			System.Drawing.Bitmap image = display.GetPDAImage();
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), image.GetPixel(image.Width / 2, image.Height / 4 + 27).ToArgb());
+			Assert.Contains("play one.wav", strPlayed);
+			Ui.Pump(800);
+			Assert.Equal(1, Pda.Page(display));
+		}
+	}
 }

@@ -5,6 +5,74 @@ using Xunit;
 
 public class SharedTests
 {
+	static Smil.Slide Slide(string strAudio, double dDuration)
+	{
+		Smil.Slide slide = new Smil.Slide();
+		slide.strUrlText = slide.strUrlImage = "";
+		slide.strUrlAudio = strAudio;
+		slide.dDuration = dDuration;
+		return slide;
+	}
+
+	[Fact]
+	public void SmilSerializesAndDeserializesAMessage()
+	{
+		Smil smil = new Smil();
+		smil.strTitle = "Trip";
+		smil.strAuthor = "Ann";
+		Smil.Region region = new Smil.Region();
+		region.strID = "Pic";
+		region.nWidth = 120; region.nHeight = 90; region.nTop = 10; region.nLeft = 5;
+		smil.AddRegion(region);
+		Smil.Slide slide = Slide("", 2.5);
+		slide.strUrlImage = "pic.png";
+		slide.strImageRegionID = "Pic";
+		smil.AddSlide(slide);
+		smil.AddSlide(Slide("two.wav", 3));
+		string strFile = Path.Combine(Ui.Folder(), "out.mms");
+		smil.Serialize(strFile);
+
+		Smil back = new Smil();
+		back.Deserialize(strFile);
+		Assert.Equal(new[] { "Trip", "Ann" }, new[] { back.strTitle, back.strAuthor });
+		Assert.Equal(new[] { 120, 200 }, new[] { back.nWidth, back.nHeight });
+		Assert.Equal(smil.arRegions, back.arRegions);
+		Assert.Equal(new[] { "pic.png", "Pic", null, null }, new[] { back.arSlides[0].strUrlImage, back.arSlides[0].strImageRegionID, back.arSlides[0].strUrlText, back.arSlides[0].strUrlAudio });
+		Assert.Equal(new[] { 2.5, 3 }, new[] { back.arSlides[0].dDuration, back.arSlides[1].dDuration });
+		Assert.Equal("two.wav", back.arSlides[1].strUrlAudio);
+	}
+
+	[Fact]
+	public void SmilDeserializeDefaultsForMissingSizeAndDuration()
+	{
+		string strFile = Path.Combine(Ui.Folder(), "bare.mms");
+		File.WriteAllText(strFile, "<smil><head><layout/></head><body><par><audio src='a.wav'/></par></body></smil>");
+		Smil smil = new Smil();
+		smil.Deserialize(strFile);
+		Assert.Equal(new[] { 160, 120 }, new[] { smil.nWidth, smil.nHeight });
+		Assert.Equal(0, smil.arSlides[0].dDuration);
+		Assert.Empty(smil.GetRegions());
+	}
+
+	[Fact]
+	public void SmilRemovesSlidesAndRegionsKeepingOrder()
+	{
+		Smil smil = new Smil();
+		foreach (string strName in new[] { "a", "b", "c", "d" })
+		{
+			smil.AddSlide(Slide(strName, 1));
+			Smil.Region region = new Smil.Region();
+			region.strID = strName;
+			smil.AddRegion(region);
+		}
+		smil.RemoveSlide(1);
+		smil.RemoveSlide(2);
+		Assert.Equal(new[] { "a", "c" }, System.Array.ConvertAll(smil.arSlides, s => s.strUrlAudio));
+		smil.RemoveRegion("a");
+		smil.RemoveRegion("c");
+		Assert.Equal(new[] { "b", "d" }, smil.GetRegions());
+	}
+
 	[Fact]
 	public void MciPlaysPausesAndStopsAFileAndNamesErrors()
 	{
