@@ -258,9 +258,10 @@ public class EditorTests
 			tree.SelectedNode = tree.Nodes[2];
 			Ui.Answer(Ui.Press("Yes"));
 			Click(editor, 1, 3);
-			tree.SelectedNode = tree.Nodes[0];
 			display.Refresh();
 			Assert.Equal(0, Pda.Page(display));
+			tree.SelectedNode = tree.Nodes[0];
+			Assert.Single(display.smilDocument.arSlides);
 		}
 	}
 

@@ -166,9 +166,10 @@ namespace PDADisplay
 
 		  public void ShowSlide()
 		  {
+			  if (nMaxPageNumber==0 || smilDocument.arSlides.Length==0) return;
 			  // The message may have lost slides before MaxPageNumber is set again (the Editor's
-			  // Delete Slide): nothing is shown of a slide that is gone.
-			  if (nMaxPageNumber==0 || nCurrentPageNumber>=smilDocument.arSlides.Length) return;
+			  // Delete Slide): its last slide is shown then.
+			  nCurrentPageNumber=Math.Min(nCurrentPageNumber, smilDocument.arSlides.Length-1);
 			  AddPicture();
 			  AddText();
 			  AddSound();
