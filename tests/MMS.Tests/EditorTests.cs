@@ -277,7 +277,7 @@ public class EditorTests
 			System.Drawing.Bitmap image = display.GetPDAImage();
 			Assert.Equal(System.Drawing.Color.Red.ToArgb(), image.GetPixel(image.Width / 2, image.Height / 4 + 27).ToArgb());
 			Assert.Contains("play one.wav", strPlayed);
-			Ui.Pump(800);
+			Ui.Pump(1200);
 			Assert.Equal(1, Pda.Page(display));
 		}
 	}

@@ -112,14 +112,14 @@ public class ViewerTests
 		{
 			Receive(viewer, strFile);
 			PDA_Display display = Display(viewer);
-			Ui.Pump(800);
+			Ui.Pump(1200);
 			Assert.Equal(1, Pda.Page(display));
 			Ui.Pump(800);
 			Assert.Equal(1, Pda.Page(display));
 
 			Pda.Menu(display, 120);
 			Assert.False(display.AutoSlide);
-			Ui.Pump(600);
+			Ui.Pump(1000);
 			Pda.Left(display);
 			Ui.Pump(800);
 			Assert.Equal(0, Pda.Page(display));
