@@ -106,6 +106,7 @@ public class EditorTests
 			Smil smil = Shown(editor);
 			Assert.Equal(new[] { "Text", "Image" }, new[] { smil.arSlides[1].strTextRegionID, smil.arSlides[1].strImageRegionID });
 			Assert.Equal(5.0, smil.arSlides[1].dDuration);
+			Assert.Equal(0, Pda.Page(Ui.Find<PDA_Display>(editor)));
 		}
 	}
 
