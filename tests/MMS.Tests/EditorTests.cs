@@ -275,8 +275,7 @@ public class EditorTests
 		{
 			string strPlayed = StdErr.Capture(() => Open(editor, strFile));
 			PDA_Display display = Ui.Find<PDA_Display>(editor);
-			System.Drawing.Bitmap image = display.GetPDAImage();
-			Assert.Equal(System.Drawing.Color.Red.ToArgb(), image.GetPixel(image.Width / 2, image.Height / 4 + 27).ToArgb());
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), Pda.PictureColor(display).ToArgb());
 			Assert.Contains("play one.wav", strPlayed);
 			Ui.Pump(1200);
 			Assert.Equal(1, Pda.Page(display));

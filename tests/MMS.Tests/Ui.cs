@@ -131,6 +131,13 @@ static class Pda
 		Ui.Pump(100);
 	}
 
+	/// <summary>The colour at the middle of the test message's picture region (top half of the screen).</summary>
+	public static System.Drawing.Color PictureColor(PDADisplay.PDA_Display display)
+	{
+		System.Drawing.Bitmap image = display.GetPDAImage();
+		return image.GetPixel(image.Width / 2, image.Height / 4 + 27);
+	}
+
 	public static void Left(Control c) { Mouse(c, "MouseDown", 0.05, 0.05); }
 	public static void Right(Control c) { Mouse(c, "MouseDown", 0.95, 0.05); }
 

@@ -27,13 +27,6 @@ public class ViewerTests
 		return arTexts;
 	}
 
-	/// <summary>The colour at the middle of the message's picture region (top half of the screen).</summary>
-	static Color PictureColor(PDA_Display display)
-	{
-		Bitmap image = display.GetPDAImage();
-		return image.GetPixel(image.Width / 2, image.Height / 4 + 27);
-	}
-
 	[Fact]
 	public void StartShowsNoSlides()
 	{
@@ -54,7 +47,7 @@ public class ViewerTests
 			PDA_Display display = Display(viewer);
 			Assert.Equal(2, display.smilDocument.arSlides.Length);
 			Assert.Equal(0, Pda.Page(display));
-			Assert.Equal(Color.Red.ToArgb(), PictureColor(display).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), Pda.PictureColor(display).ToArgb());
 			Assert.Contains("play one.wav", strPlayed);
 
 			List<string> arTexts = Receive(viewer, Path.Combine(Path.GetDirectoryName(strFile), "one.txt"), Ui.Press("OK"));
@@ -95,7 +88,7 @@ public class ViewerTests
 			Pda.Menu(display, 50);
 			display.Refresh();
 			Assert.False(display.Pictures);
-			Assert.NotEqual(Color.Red.ToArgb(), PictureColor(display).ToArgb());
+			Assert.NotEqual(Color.Red.ToArgb(), Pda.PictureColor(display).ToArgb());
 
 			Pda.Menu(display, 80);
 			Assert.False(display.Sounds);
@@ -167,7 +160,7 @@ public class ViewerTests
 			PDA_Display display = Display(viewer);
 			Ui.Pump(500);
 			Assert.Equal(0, Pda.Page(display));
-			Assert.Equal(Color.Red.ToArgb(), PictureColor(display).ToArgb());
+			Assert.Equal(Color.Red.ToArgb(), Pda.PictureColor(display).ToArgb());
 		}
 	}
 }
