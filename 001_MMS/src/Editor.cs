@@ -182,13 +182,20 @@ namespace MMS
         if (dlg.ShowDialog() != DialogResult.OK)
             return;
 
-        // The caption is set before loading, so it shows the new name even if loading throws.
-        this.Text = strCaption + " - " + Path.GetFileName(dlg.FileName);
         Cursor.Current = Cursors.WaitCursor;
         // Loads into the existing smil instance instead of a new one; whatever Deserialize keeps
-        // or clears there decides what the old message leaves behind.
-        smil.Deserialize(dlg.FileName);
-        tree.ShowSmil(smil);
+        // or clears there decides what the old message leaves behind. A file that fails to load
+        // leaves the tree, the caption and so (through UpdatePreview) smil as they were.
+        try
+        {
+            smil.Deserialize(dlg.FileName);
+            tree.ShowSmil(smil);
+            this.Text = strCaption + " - " + Path.GetFileName(dlg.FileName);
+        }
+        catch (Exception exception)
+        {
+            MessageBox.Show(exception.Message, "An error occurred while opening " + Path.GetFileName(dlg.FileName), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
         UpdatePreview();
         Cursor.Current = Cursors.Default;
     }

@@ -35,10 +35,11 @@ public class EditorTests
 		Assert.Equal(5.0, smil.arSlides[0].dDuration);
 	}
 
-	static void Open(Editor editor, string strFile)
+	static System.Collections.Generic.List<string> Open(Editor editor, string strFile, params System.Action<Form>[] arMore)
 	{
-		Ui.Answer(Ui.Type(strFile, "Open"));
+		var texts = Ui.Answer(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Prepend(arMore, Ui.Type(strFile, "Open"))));
 		Click(editor, 0, 1);
+		return texts;
 	}
 
 	[Fact]
@@ -61,6 +62,14 @@ public class EditorTests
 			Assert.Equal(new[] { "Pic", "Words" }, smil.GetRegions());
 			Assert.Equal("Slide 2", Tree(editor).Nodes[2].Text);
 			Assert.Equal("one.txt", smil.arSlides[0].strUrlText);
+
+			string strBad = strFile.Replace("msg.mms", "bad.mms");
+			File.WriteAllText(strBad, "<smil><head>");
+			var texts = Open(editor, strBad, Ui.Press("OK"));
+			Assert.Contains("not closed", texts[1]);
+			Assert.Equal("MMS Editor - msg.mms", editor.Text);
+			Assert.Equal(new[] { "Pic", "Words" }, Shown(editor).GetRegions());
+			Assert.Equal(3, Tree(editor).Nodes.Count);
 
 			Click(editor, 0, 0);
 			AssertDefault(editor);
