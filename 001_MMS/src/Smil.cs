@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace MMS
@@ -104,14 +105,14 @@ namespace MMS
 			foreach(Slide slide in arSlides) 
 			{
 				XmlElement par = doc.CreateElement("par");
-				// The duration is written as seconds with an "s" suffix in the current culture, so
-				// 2.5 becomes "2.5s". Deserialize reverses this.
-				string strDur = String.Format("{0}s",slide.dDuration);
+				// The duration is written as seconds with an "s" suffix and a decimal point in every
+				// culture, so 2.5 becomes "2.5s". Deserialize reverses this.
+				string strDur = String.Format(CultureInfo.InvariantCulture,"{0}s",slide.dDuration);
 				par.SetAttribute("dur",strDur);
 				
-				// An empty file name omits the element, so a slide can hold any mix of text, image
-				// and audio.
-				if(slide.strUrlText != "") 
+				// An empty or missing file name omits the element, so a slide can hold any mix of
+				// text, image and audio.
+				if(slide.strUrlText != null && slide.strUrlText != "") 
 				{
 					XmlElement text = doc.CreateElement("text");
 					text.SetAttribute("src",slide.strUrlText);
@@ -119,7 +120,7 @@ namespace MMS
 					par.AppendChild(text);
 				}
 
-				if(slide.strUrlImage != "") 
+				if(slide.strUrlImage != null && slide.strUrlImage != "") 
 				{
 					XmlElement img = doc.CreateElement("img");
 					img.SetAttribute("src",slide.strUrlImage);
@@ -127,7 +128,7 @@ namespace MMS
 					par.AppendChild(img);
 				}
 				
-				if(slide.strUrlAudio != "") 
+				if(slide.strUrlAudio != null && slide.strUrlAudio != "") 
 				{
 					XmlElement audio = doc.CreateElement("audio");
 					audio.SetAttribute("src",slide.strUrlAudio);
@@ -194,9 +195,10 @@ namespace MMS
 				if(par.Attributes["dur"] != null) 
 				{
 					string strDur = par.Attributes["dur"].Value;
-					// Every "s" is removed, so "5s" parses as 5.
-					strDur = strDur.Replace("s","");
-					slide.dDuration = Convert.ToDouble(strDur);
+					// Every "s" is removed, so "5s" parses as 5; "500ms" is taken as milliseconds.
+					double dUnit = strDur.EndsWith("ms") ? 1000 : 1;
+					strDur = strDur.Replace("ms","").Replace("s","");
+					slide.dDuration = Convert.ToDouble(strDur, CultureInfo.InvariantCulture) / dUnit;
 				}
 				
 				foreach(XmlNode elem in par.ChildNodes) 

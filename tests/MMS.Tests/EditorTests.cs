@@ -93,7 +93,8 @@ public class EditorTests
 			Assert.Equal(3, smil.arSlides.Length);
 			Assert.Equal("Trip", smil.strTitle);
 			Assert.Equal("two.wav", smil.arSlides[1].strUrlAudio);
-			Assert.Equal("Text", smil.arSlides[2].strTextRegionID);
+			Assert.Null(smil.arSlides[1].strUrlText);
+			Assert.Equal(5.0, smil.arSlides[2].dDuration);
 		}
 	}
 

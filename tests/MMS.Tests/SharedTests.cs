@@ -30,10 +30,17 @@ public class SharedTests
 		smil.AddSlide(slide);
 		smil.AddSlide(Slide("two.wav", 3));
 		string strFile = Path.Combine(Ui.Folder(), "out.mms");
-		smil.Serialize(strFile);
-
 		Smil back = new Smil();
-		back.Deserialize(strFile);
+		// Saved and loaded where a comma is the decimal separator.
+		System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			smil.Serialize(strFile);
+			back.Deserialize(strFile);
+		}
+		finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+		Assert.Contains("dur=\"2.5s\"", File.ReadAllText(strFile));
 		Assert.Equal(new[] { "Trip", "Ann" }, new[] { back.strTitle, back.strAuthor });
 		Assert.Equal(new[] { 120, 200 }, new[] { back.nWidth, back.nHeight });
 		Assert.Equal(smil.arRegions, back.arRegions);
