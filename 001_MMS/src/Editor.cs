@@ -65,7 +65,7 @@ namespace MMS
             new MenuItem("&Print",           new EventHandler(OnPrint), Shortcut.CtrlP),
             new MenuItem("Print Preview",    new EventHandler(OnPrintPreview)),
             new MenuItem("-"),
-			new MenuItem("&Quit",            new EventHandler(OnQuit), Shortcut.CtrlX)
+			new MenuItem("&Quit",            new EventHandler(OnQuit), Shortcut.CtrlQ)
 		  }
 		  );
 

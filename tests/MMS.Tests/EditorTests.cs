@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using MMS;
 using PDADisplay;
@@ -102,6 +103,8 @@ public class EditorTests
 	public void QuitClosesWindow()
 	{
 		Editor editor = Start();
+		typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x100, System.IntPtr.Zero, System.IntPtr.Zero), Keys.Control | Keys.X });
+		Assert.False(editor.IsDisposed);
 		Click(editor, 0, 7);
 		Assert.True(editor.IsDisposed);
 	}
