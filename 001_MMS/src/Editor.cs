@@ -111,7 +111,7 @@ namespace MMS
         }
         catch (Exception exception)
         {
-            MessageBox.Show("An error occurred while printing", exception.ToString());
+            MessageBox.Show(exception.Message, "An error occurred while printing", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
     }
@@ -132,6 +132,8 @@ namespace MMS
         printPreviewDoc.PrintPage += new PrintPageEventHandler(OnPrintPage);
         dlg.Document = printPreviewDoc;
         dlg.ShowDialog();
+        dlg.Dispose();
+        printPreviewDoc.Dispose();
     }
 
 
@@ -266,9 +268,8 @@ namespace MMS
             return;
 
         smil.RemoveSlide(nIndex - 1);
-        // The preview is not refreshed here, so it keeps showing the old slide until the next
-        // selection change.
         tree.ShowSmil(smil);
+        UpdatePreview();
     }
 
     void OnNewRegion(object obj, EventArgs args)
@@ -292,6 +293,7 @@ namespace MMS
             smil.AddRegion(NewRegion);
             tree.ShowSmil(smil);
         }
+        dlg.Dispose();
     }
 
     void OnDeleteRegion(object obj, EventArgs args)
