@@ -105,6 +105,9 @@ public class ViewerTests
 		{
 			Receive(viewer, strFile);
 			PDA_Display display = Display(viewer);
+			// The step waits for the display's own thread.
+			System.Threading.Thread.Sleep(1200);
+			Assert.Equal(0, Pda.Page(display));
 			Ui.Pump(1200);
 			Assert.Equal(1, Pda.Page(display));
 			Ui.Pump(800);

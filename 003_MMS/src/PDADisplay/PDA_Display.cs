@@ -123,6 +123,8 @@ namespace PDADisplay
 			  // One-shot timer: ShowSlide re-arms it for each slide, so auto-advance steps once
 			  // per slide duration.
 			  timer.AutoReset= false;
+			  // Elapsed is raised on the display's own thread, where painting and the mouse run.
+			  timer.SynchronizingObject = this;
 		  }
 
 
@@ -390,7 +392,6 @@ namespace PDADisplay
 			  // the timer re-armed.
 			  if (nCurrentPageNumber+1 < nMaxPageNumber) nCurrentPageNumber++;
 			  ShowSlide();
-			  // Elapsed fires on a thread-pool thread, so this handler runs off the UI thread.
 			  Invalidate();
 		  }
 
