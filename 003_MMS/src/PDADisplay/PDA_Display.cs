@@ -209,20 +209,22 @@ namespace PDADisplay
 			  {  
     			  // Any failure here (no slides, missing file, unreadable text) is caught and
     			  // reported as false.
-    			  System.IO.StreamReader stream = new System.IO.StreamReader(smilDocument.arSlides[nCurrentPageNumber].strUrlText);
-     			  string id;
-    			  id=smilDocument.arSlides[nCurrentPageNumber].strTextRegionID;
-				  int ptr=0;
-				  // ptr tracks the foreach position so the matching region can be read by index.
-				  foreach(Smil.Region ID in smilDocument.arRegions)
+    			  using (System.IO.StreamReader stream = new System.IO.StreamReader(smilDocument.arSlides[nCurrentPageNumber].strUrlText))
 				  {
-					  if (ID.strID==id)
-  				      return AddText(stream.ReadToEnd(), smilDocument.arRegions[ptr].nLeft, smilDocument.arRegions[ptr].nTop, smilDocument.arRegions[ptr].nWidth, smilDocument.arRegions[ptr].nHeight);
-					  ptr++;
+     			    string id;
+    			    id=smilDocument.arSlides[nCurrentPageNumber].strTextRegionID;
+				    int ptr=0;
+				    // ptr tracks the foreach position so the matching region can be read by index.
+				    foreach(Smil.Region ID in smilDocument.arRegions)
+				    {
+					    if (ID.strID==id)
+  				        return AddText(stream.ReadToEnd(), smilDocument.arRegions[ptr].nLeft, smilDocument.arRegions[ptr].nTop, smilDocument.arRegions[ptr].nWidth, smilDocument.arRegions[ptr].nHeight);
+					    ptr++;
+				    }
+			        // With no matching region the text spans the whole document area from the
+			        // origin.
+			        return AddText(stream.ReadToEnd(), 0, 0, smilDocument.nWidth, smilDocument.nHeight);
 				  }
-			      // With no matching region the text spans the whole document area from the
-			      // origin.
-			      return AddText(stream.ReadToEnd(), 0, 0, smilDocument.nWidth, smilDocument.nHeight);
 			  }
 			  catch
 			  {
@@ -245,7 +247,8 @@ namespace PDADisplay
  			// With pictures off, an outline of the region stands in for the image so the layout
  			// stays visible.
  			if (bPictures)
-   			    PDA_grfxContext.DrawImage(Image.FromFile(fileName), l, t, r, b);
+   			    using (Image image = Image.FromFile(fileName))
+   			        PDA_grfxContext.DrawImage(image, l, t, r, b);
    			else
    				PDA_grfxContext.DrawRectangle(new Pen(Color.Black), l, t, r, b);
 
@@ -499,8 +502,8 @@ namespace PDADisplay
 		  {
 			  // Copies the back buffer straight to the window so hover highlights show without a
 			  // full repaint.
-			  Graphics graph = Graphics.FromHwnd(Handle);
-			  graph.DrawImage(PDA_image, 0, 0, Width, Height);
+			  using (Graphics graph = Graphics.FromHwnd(Handle))
+			      graph.DrawImage(PDA_image, 0, 0, Width, Height);
 		  }
 	   
 		  public void OnMouseMove_LeftArrow(Object sender, MouseEventArgs e)
