@@ -77,6 +77,7 @@ public class MMS_Viewer: Form {
 
 					// Always reflect what is in the open MMS file.
 					display.MaxPageNumber = display.smilDocument.arSlides.Length;
+					display.ShowSlide();
 				}
 				catch
 				{

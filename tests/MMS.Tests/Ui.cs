@@ -145,7 +145,7 @@ static class Pda
 	public static void Menu(Control c, int nY)
 	{
 		Mouse(c, "MouseDown", 0.05, 0.97);
-		Mouse(c, "MouseDown", 0.5, (nY - 10) / 200.0);
+		Mouse(c, "MouseDown", 0.5, (nY + 10) / 200.0);
 	}
 }
 

@@ -49,6 +49,7 @@ public class ViewerTests
 			Assert.Equal(0, Pda.Page(display));
 			Assert.Equal(Color.Red.ToArgb(), Pda.PictureColor(display).ToArgb());
 			Assert.Contains("play one.wav", strPlayed);
+			Assert.DoesNotContain("play", StdErr.Capture(display.Refresh));
 
 			List<string> arTexts = Receive(viewer, Path.Combine(Path.GetDirectoryName(strFile), "one.txt"), Ui.Press("OK"));
 			Assert.EndsWith("one.txt is not a valid MMS File", arTexts[1]);

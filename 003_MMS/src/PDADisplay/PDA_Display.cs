@@ -106,8 +106,8 @@ namespace PDADisplay
 			  tMenuItem_3.text    = "Auto Sliding";
 			  tMenuItem_3.style   = bAutoSlide = true;
 			  tMenuItem_3.fontClr = Color.Black;
-			  // Menu y positions are in the 200-high reference space; the hit tests scale them by
-			  // Height/200.
+			  // Menu y positions are in the 200-high reference space; drawing scales them by the
+			  // buffer's height/200 and the hit tests by Height/200.
 			  tMenuItem_3.yPosition = 120;
 
 			  // Create a virtual image       
@@ -155,8 +155,10 @@ namespace PDADisplay
 				                               new Font("Verdana", 8, FontStyle.Bold) );
 			  PDA_grfxContext.DrawString(strInfo, new Font("Verdana", 8, FontStyle.Bold ), 
   				                         new SolidBrush(Color.Black), (PDA_image.Width-size.Width)*0.5f, 5);
-			  // Slide content is drawn after the chrome so pictures and text sit on top of it.
-			  ShowSlide();
+			  // Slide content is drawn after the chrome so pictures and text sit on top of it; its
+			  // sound and timer are left to ShowSlide, so a repaint does not restart them.
+			  AddPicture();
+			  AddText();
    		      graph.DrawImage(PDA_image, 0, 0, Width, Height);
 		  }
 
@@ -277,7 +279,7 @@ namespace PDADisplay
 			  }
 		  }
  		  /// <summary>
- 		  /// A new MCI object is opened on every slide display, including repaints, always under
+ 		  /// A new MCI object is opened each time a slide is shown (not on repaints), always under
  		  /// the default alias; the one before is closed first, so the alias is free for this
  		  /// slide's own file.
  		  /// </summary>
@@ -348,7 +350,7 @@ namespace PDADisplay
 			  FontStyle style= FontStyle.Regular;
 			  if (item.style) style = FontStyle.Bold | FontStyle.Underline;
 
-			  PDA_grfxContext.DrawString(item.text, new Font("Verdana", 10, style ), new SolidBrush(item.fontClr), new RectangleF(PDA_image.Width/10, item.yPosition, PDA_image.Width, 20));
+			  PDA_grfxContext.DrawString(item.text, new Font("Verdana", 10, style ), new SolidBrush(item.fontClr), new RectangleF(PDA_image.Width/10, item.yPosition*PDA_image.Height/200, PDA_image.Width, 20));
 		  }
 
 		  void DrawPictureSymbol(bool isOn)
@@ -421,8 +423,7 @@ namespace PDADisplay
 				  if (nCurrentPageNumber<=0) return;
 				  nCurrentPageNumber--;
 			  }
-
-			  if ((e.X > Width*5/6) &&
+			  else if ((e.X > Width*5/6) &&
 				  (e.Y < Height/10) )
 			  {
 				  // Already on the last slide, or no slides (max 0 gives -1): return with no
@@ -430,6 +431,8 @@ namespace PDADisplay
 				  if (nCurrentPageNumber>=nMaxPageNumber-1) return;
 				  nCurrentPageNumber++;
 			  }
+			  // Any other click leaves the slide, its sound and the timer alone.
+			  else return;
 
 			  Invalidate();
 			  ShowSlide();
@@ -464,10 +467,10 @@ namespace PDADisplay
 		  public void OnMouseDown_Pictures(Object sender, MouseEventArgs e)
 		  {
 			  if (!bMenuSelected) return;
-			  // An item is hit when the click falls within the tenth of the height just above its
-			  // scaled y; e.g. Height 200, yPosition 80 gives 60 to 80.
+			  // An item is hit when the click falls on its text, the tenth of the height just below
+			  // its scaled y; e.g. Height 200, yPosition 80 gives 80 to 100.
 			  float y = tMenuItem_1.yPosition*Height/200.0f;
-			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			  {
 				  bMenuSelected=false;
 				  // Choosing any item closes the menu, and the flag and its bold style flip
@@ -480,10 +483,12 @@ namespace PDADisplay
 		  {
 			  if (!bMenuSelected) return;
 			  float y = tMenuItem_2.yPosition*Height/200.0f;
-			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			  {
 				  bMenuSelected=false;
 				  tMenuItem_2.style = bSounds = !bSounds;
+				  // The slide's sound stops, or plays again, at once.
+				  AddSound();
 			  }
 		  }
 
@@ -491,10 +496,14 @@ namespace PDADisplay
 		  {
 			  if (!bMenuSelected) return;
 			  float y = tMenuItem_3.yPosition*Height/200.0f;
-			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			  {
 				  bMenuSelected=false;
 			      tMenuItem_3.style = bAutoSlide = !bAutoSlide;
+				  // Runs after OnMouseDown's refresh: the slide is shown again to arm or stop the
+				  // timer, and the screen is redrawn without the menu.
+				  ShowSlide();
+				  Invalidate();
 			  }
 		  }
 
@@ -550,7 +559,7 @@ namespace PDADisplay
 			  if (!bMenuSelected) return;
 			  float y = tMenuItem_1.yPosition*Height/200.0f;
 			  tMenuItem_1.fontClr = Color.Black;
-			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			      tMenuItem_1.fontClr = Color.DarkRed;
 			  DrawPDAMenuItem(tMenuItem_1);
 		  }
@@ -560,7 +569,7 @@ namespace PDADisplay
 			  if (!bMenuSelected) return;
 			  float y = tMenuItem_2.yPosition*Height/200.0f;
 			  tMenuItem_2.fontClr = Color.Black;
-			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			      tMenuItem_2.fontClr = Color.DarkRed;
 			  DrawPDAMenuItem(tMenuItem_2);
 		  }
@@ -569,7 +578,7 @@ namespace PDADisplay
 			  if (!bMenuSelected) return;
 			  float y = tMenuItem_3.yPosition*Height/200.0f;
 			  tMenuItem_3.fontClr = Color.Black;
-			  if ( (e.Y>y-Height/10) && (e.Y<y) )
+			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			      tMenuItem_3.fontClr = Color.DarkRed;
 			  DrawPDAMenuItem(tMenuItem_3);
 		  }
