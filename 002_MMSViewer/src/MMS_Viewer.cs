@@ -69,7 +69,7 @@ public class MMS_Viewer: Form {
 				{
 					// The title gains the name before loading, so it stays there even when the
 					// file turns out invalid.
-					this.Text += String.Format(" - {0}", name);
+					this.Text = String.Format("MMS Viewer - {0}", name);
 
 					// Load the specified MMS File, using the document
 					// held by the display class
