@@ -187,7 +187,7 @@ namespace MMS
         Cursor.Current = Cursors.WaitCursor;
         // Loads into the existing smil instance instead of a new one; whatever Deserialize keeps
         // or clears there decides what the old message leaves behind. A file that fails to load
-        // leaves the tree, the caption and so (through UpdatePreview) smil as they were.
+        // changes neither the tree nor the caption, and UpdatePreview rebuilds smil from the tree.
         try
         {
             smil.Deserialize(dlg.FileName);
