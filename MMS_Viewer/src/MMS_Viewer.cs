@@ -40,7 +40,7 @@ public class MMS_Viewer: Form {
 		MainMenu mmenu = new MainMenu();
 		MenuItem fileMenu = mmenu.MenuItems.Add ("&File");
 		fileMenu.MenuItems.Add (new MenuItem ("&Receive MMS Message", 
-				new EventHandler (OnLoad), Shortcut.CtrlR));
+				new EventHandler (OnReceive), Shortcut.CtrlR));
 		fileMenu.MenuItems.Add (new MenuItem ("-"));
 		fileMenu.MenuItems.Add (new MenuItem ("&Quit", 
 				new EventHandler (OnExit), Shortcut.CtrlQ));
@@ -51,7 +51,7 @@ public class MMS_Viewer: Form {
 		Controls.Add ( display );
 	}
 
-	public void OnLoad ( object sender, EventArgs e )
+	public void OnReceive ( object sender, EventArgs e )
 	{
 		OpenFileDialog dlg = new OpenFileDialog ();
 

@@ -61,12 +61,12 @@ namespace MMS
 			XmlDocument doc = new XmlDocument();
 
 			// <smil>
-			XmlElement rss = doc.CreateElement("smil");
-			doc.AppendChild(rss);
+			XmlElement smil = doc.CreateElement("smil");
+			doc.AppendChild(smil);
 
 			// <head>
 			XmlElement head = doc.CreateElement("head");
-			rss.AppendChild(head);
+			smil.AppendChild(head);
 
 			// meta 
 			XmlElement title = doc.CreateElement("meta");
@@ -74,10 +74,10 @@ namespace MMS
 			title.SetAttribute("content",strTitle);
 			head.AppendChild(title);
 
-			XmlElement meta = doc.CreateElement("meta");
-			meta.SetAttribute("name","author");
-			meta.SetAttribute("content",strAuthor);
-			head.AppendChild(meta);
+			XmlElement author = doc.CreateElement("meta");
+			author.SetAttribute("name","author");
+			author.SetAttribute("content",strAuthor);
+			head.AppendChild(author);
 
 			// layout
 			XmlElement layout = doc.CreateElement("layout");
@@ -101,7 +101,7 @@ namespace MMS
 
 			// body
 			XmlElement body = doc.CreateElement("body");
-			rss.AppendChild(body);
+			smil.AppendChild(body);
 			foreach(Slide slide in arSlides) 
 			{
 				XmlElement par = doc.CreateElement("par");

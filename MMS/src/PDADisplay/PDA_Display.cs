@@ -17,7 +17,7 @@ namespace PDADisplay
 		  public struct PDA_Menu
 		  {
 			  public string text;				// Menu text
-			  public bool   style;			    // Bold/UnBold ? 
+			  public bool   bold;			    // Bold/UnBold ? 
 			  public Color  fontClr;			// Font color
 			  public float  yPosition;			// Y-position in %
 		  }
@@ -41,9 +41,9 @@ namespace PDADisplay
 
 		  System.Timers.Timer  timer;
    
-		  PDA_Menu   tMenuItem_1 = new PDA_Menu();
-		  PDA_Menu   tMenuItem_2 = new PDA_Menu();
-		  PDA_Menu   tMenuItem_3 = new PDA_Menu();
+		  PDA_Menu   tMenuPictures = new PDA_Menu();
+		  PDA_Menu   tMenuSounds = new PDA_Menu();
+		  PDA_Menu   tMenuAutoSliding = new PDA_Menu();
 
 		  public Smil smilDocument = new Smil();
 
@@ -66,11 +66,11 @@ namespace PDADisplay
 			  Dock            = DockStyle.Fill;
 			  Parent          = parentForm;
 			  // Handlers run in the order they are added; the menu-item handlers come before
-			  // OnMouseDown so a toggle clears bMenuSelected before the refresh check.
+			  // OnMouseDown_Refresh so a toggle clears bMenuSelected before the refresh check.
 			  MouseDown      += new MouseEventHandler(OnMouseDown_Arrows);
 			  MouseDown      += new MouseEventHandler(OnMouseDown_Pictures);
 			  MouseDown      += new MouseEventHandler(OnMouseDown_Sounds);
-			  MouseDown      += new MouseEventHandler(OnMouseDown);
+			  MouseDown      += new MouseEventHandler(OnMouseDown_Refresh);
 			  MouseDown      += new MouseEventHandler(OnMouseDown_MenuButton);
 			  // Quit and the auto-sliding menu entry are only wired when standalone, so an
 			  // embedded display cannot dispose itself or toggle auto-advance.
@@ -84,31 +84,31 @@ namespace PDADisplay
 			  MouseMove      += new MouseEventHandler(OnMouseMove_RightArrow);
 		      MouseMove      += new MouseEventHandler(OnMouseMove_Pictures);
 			  MouseMove      += new MouseEventHandler(OnMouseMove_Sounds);
-			  MouseMove      += new MouseEventHandler(OnMouseMove);
+			  MouseMove      += new MouseEventHandler(OnMouseMove_ShowImage);
 			  MouseMove      += new MouseEventHandler(OnMouseMove_MenuButton);
 			  if (bStandalone)
 			  {
 			      MouseMove	 += new MouseEventHandler(OnMouseMove_QuitButton);
 			      MouseMove  += new MouseEventHandler(OnMouseMove_AutoSliding);
 			  }
-			  tMenuItem_1.text    = "Pictures";
+			  tMenuPictures.text    = "Pictures";
 			  // Each flag starts on, and the menu item's bold style mirrors it; the toggle
 			  // handlers keep the two assigned together.
-			  tMenuItem_1.style   = bPictures = true;
-			  tMenuItem_1.fontClr = Color.Black;
-			  tMenuItem_1.yPosition = 50;
+			  tMenuPictures.bold    = bPictures = true;
+			  tMenuPictures.fontClr = Color.Black;
+			  tMenuPictures.yPosition = 50;
 
-			  tMenuItem_2.text    = "Sounds";
-			  tMenuItem_2.style   = bSounds = true;
-			  tMenuItem_2.fontClr = Color.Black;
-			  tMenuItem_2.yPosition = 80;
+			  tMenuSounds.text    = "Sounds";
+			  tMenuSounds.bold    = bSounds = true;
+			  tMenuSounds.fontClr = Color.Black;
+			  tMenuSounds.yPosition = 80;
 
-			  tMenuItem_3.text    = "Auto Sliding";
-			  tMenuItem_3.style   = bAutoSlide = true;
-			  tMenuItem_3.fontClr = Color.Black;
+			  tMenuAutoSliding.text    = "Auto Sliding";
+			  tMenuAutoSliding.bold    = bAutoSlide = true;
+			  tMenuAutoSliding.fontClr = Color.Black;
 			  // Menu y positions are in the 200-high reference space; drawing scales them by the
 			  // buffer's height/200 and the hit tests by Height/200.
-			  tMenuItem_3.yPosition = 120;
+			  tMenuAutoSliding.yPosition = 120;
 
 			  // Create a virtual image       
               PDA_image       = new Bitmap(Width, Height);
@@ -193,13 +193,13 @@ namespace PDADisplay
  			// Scales reference coordinates to the buffer; at 240x400, left 60 becomes 120.
  			int l = left   * PDA_image.Width  / 120; 
             int t = top    * PDA_image.Height / 200; 
-            int r = width  * PDA_image.Width  / 120; 
-            int b = height * PDA_image.Height / 200; 
+            int w = width  * PDA_image.Width  / 120; 
+            int h = height * PDA_image.Height / 200; 
  			// Keeps content below the header line drawn at y 25, and caps height at 80% of the
  			// buffer height.
  			if (t<25) t=27;
-  			if (b>PDA_image.Height*0.8) b=(int)(PDA_image.Height*0.8);
- 			RectangleF rect=new RectangleF(l, t, r, b);
+  			if (h>PDA_image.Height*0.8) h=(int)(PDA_image.Height*0.8);
+ 			RectangleF rect=new RectangleF(l, t, w, h);
  			PDA_grfxContext.DrawString(text, new Font("Verdana", 8, FontStyle.Regular), new SolidBrush(Color.Black), rect); 
 
  			return true;
@@ -240,19 +240,19 @@ namespace PDADisplay
  
             int l = left   * PDA_image.Width  / 120;
             int t = top    * PDA_image.Height / 200; 
-            int r = width  * PDA_image.Width  / 120; 
-            int b = height * PDA_image.Height / 200; 
+            int w = width  * PDA_image.Width  / 120; 
+            int h = height * PDA_image.Height / 200; 
 
  			if (t<25) t=27;
-  			if (b>PDA_image.Height*0.8) b=(int)(PDA_image.Height*0.8);
+  			if (h>PDA_image.Height*0.8) h=(int)(PDA_image.Height*0.8);
 
  			// With pictures off, an outline of the region stands in for the image so the layout
  			// stays visible.
  			if (bPictures)
    			    using (Image image = Image.FromFile(fileName))
-   			        PDA_grfxContext.DrawImage(image, l, t, r, b);
+   			        PDA_grfxContext.DrawImage(image, l, t, w, h);
    			else
-   				PDA_grfxContext.DrawRectangle(new Pen(Color.Black), l, t, r, b);
+   				PDA_grfxContext.DrawRectangle(new Pen(Color.Black), l, t, w, h);
 
  			// Returns whether an image was drawn, not whether drawing succeeded.
  			return bPictures;
@@ -348,7 +348,7 @@ namespace PDADisplay
 		  void DrawPDAMenuItem(PDA_Menu item)
 		  {   
 			  FontStyle style= FontStyle.Regular;
-			  if (item.style) style = FontStyle.Bold | FontStyle.Underline;
+			  if (item.bold) style = FontStyle.Bold | FontStyle.Underline;
 
 			  PDA_grfxContext.DrawString(item.text, new Font("Verdana", 10, style ), new SolidBrush(item.fontClr), new RectangleF(PDA_image.Width/10, item.yPosition*PDA_image.Height/200, PDA_image.Width, 20));
 		  }
@@ -404,7 +404,7 @@ namespace PDADisplay
 		  /// Repaints the plain screen before other handling, except while the menu is open, so the
 		  /// drawn menu is not erased.
 		  /// </summary>
-		  public void OnMouseDown(Object sender, MouseEventArgs e)
+		  public void OnMouseDown_Refresh(Object sender, MouseEventArgs e)
 		  {
 			  //  Draw default window before executing clicked action.
 
@@ -447,9 +447,9 @@ namespace PDADisplay
 				  (e.Y > Height*9/10) )
 			  {
 				  bMenuSelected = true;
-				  DrawPDAMenuItem(tMenuItem_1);
-				  DrawPDAMenuItem(tMenuItem_2);
-				  DrawPDAMenuItem(tMenuItem_3);
+				  DrawPDAMenuItem(tMenuPictures);
+				  DrawPDAMenuItem(tMenuSounds);
+				  DrawPDAMenuItem(tMenuAutoSliding);
 			  }
 		  }
 
@@ -469,24 +469,24 @@ namespace PDADisplay
 			  if (!bMenuSelected) return;
 			  // An item is hit when the click falls on its text, the tenth of the height just below
 			  // its scaled y; e.g. Height 200, yPosition 80 gives 80 to 100.
-			  float y = tMenuItem_1.yPosition*Height/200.0f;
+			  float y = tMenuPictures.yPosition*Height/200.0f;
 			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			  {
 				  bMenuSelected=false;
 				  // Choosing any item closes the menu, and the flag and its bold style flip
 				  // together.
-				  tMenuItem_1.style = bPictures = !bPictures;
+				  tMenuPictures.bold = bPictures = !bPictures;
 			  }
 		  }
 
 		  public void OnMouseDown_Sounds(Object sender, MouseEventArgs e)
 		  {
 			  if (!bMenuSelected) return;
-			  float y = tMenuItem_2.yPosition*Height/200.0f;
+			  float y = tMenuSounds.yPosition*Height/200.0f;
 			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			  {
 				  bMenuSelected=false;
-				  tMenuItem_2.style = bSounds = !bSounds;
+				  tMenuSounds.bold = bSounds = !bSounds;
 				  // The slide's sound stops, or plays again, at once.
 				  AddSound();
 			  }
@@ -495,19 +495,19 @@ namespace PDADisplay
 		  public void OnMouseDown_AutoSliding(Object sender, MouseEventArgs e)
 		  {
 			  if (!bMenuSelected) return;
-			  float y = tMenuItem_3.yPosition*Height/200.0f;
+			  float y = tMenuAutoSliding.yPosition*Height/200.0f;
 			  if ( (e.Y>y) && (e.Y<y+Height/10) )
 			  {
 				  bMenuSelected=false;
-			      tMenuItem_3.style = bAutoSlide = !bAutoSlide;
-				  // Runs after OnMouseDown's refresh: the slide is shown again to arm or stop the
+			      tMenuAutoSliding.bold = bAutoSlide = !bAutoSlide;
+				  // Runs after OnMouseDown_Refresh: the slide is shown again to arm or stop the
 				  // timer, and the screen is redrawn without the menu.
 				  ShowSlide();
 				  Invalidate();
 			  }
 		  }
 
-		  public void OnMouseMove(Object sender, MouseEventArgs e)
+		  public void OnMouseMove_ShowImage(Object sender, MouseEventArgs e)
 		  {
 			  // Copies the back buffer straight to the window so hover highlights show without a
 			  // full repaint.
@@ -557,30 +557,30 @@ namespace PDADisplay
 		  public void OnMouseMove_Pictures(Object sender, MouseEventArgs e)
 		  {
 			  if (!bMenuSelected) return;
-			  float y = tMenuItem_1.yPosition*Height/200.0f;
-			  tMenuItem_1.fontClr = Color.Black;
+			  float y = tMenuPictures.yPosition*Height/200.0f;
+			  tMenuPictures.fontClr = Color.Black;
 			  if ( (e.Y>y) && (e.Y<y+Height/10) )
-			      tMenuItem_1.fontClr = Color.DarkRed;
-			  DrawPDAMenuItem(tMenuItem_1);
+			      tMenuPictures.fontClr = Color.DarkRed;
+			  DrawPDAMenuItem(tMenuPictures);
 		  }
 
 		  public void OnMouseMove_Sounds(Object sender, MouseEventArgs e)
 		  {
 			  if (!bMenuSelected) return;
-			  float y = tMenuItem_2.yPosition*Height/200.0f;
-			  tMenuItem_2.fontClr = Color.Black;
+			  float y = tMenuSounds.yPosition*Height/200.0f;
+			  tMenuSounds.fontClr = Color.Black;
 			  if ( (e.Y>y) && (e.Y<y+Height/10) )
-			      tMenuItem_2.fontClr = Color.DarkRed;
-			  DrawPDAMenuItem(tMenuItem_2);
+			      tMenuSounds.fontClr = Color.DarkRed;
+			  DrawPDAMenuItem(tMenuSounds);
 		  }
 		  public void OnMouseMove_AutoSliding(Object sender, MouseEventArgs e)
 		  {
 			  if (!bMenuSelected) return;
-			  float y = tMenuItem_3.yPosition*Height/200.0f;
-			  tMenuItem_3.fontClr = Color.Black;
+			  float y = tMenuAutoSliding.yPosition*Height/200.0f;
+			  tMenuAutoSliding.fontClr = Color.Black;
 			  if ( (e.Y>y) && (e.Y<y+Height/10) )
-			      tMenuItem_3.fontClr = Color.DarkRed;
-			  DrawPDAMenuItem(tMenuItem_3);
+			      tMenuAutoSliding.fontClr = Color.DarkRed;
+			  DrawPDAMenuItem(tMenuAutoSliding);
 		  }
 
 	} 
