@@ -144,7 +144,7 @@ namespace MMS
 
     /// <summary>
     /// Builds the default one-slide message. Example: with a screen height of 120 the Image region
-    /// gets (int)(120*2/3)=80 and the Text region gets 40 starting at top 80. Integer arithmetic
+    /// gets 120*2/3=80 and the Text region gets 40 starting at top 80. Integer arithmetic
     /// can leave one row uncovered when the height is not a multiple of 3.
     /// </summary>
     void ResetSmil()
@@ -153,14 +153,14 @@ namespace MMS
 
         Smil.Region TopRegion = new Smil.Region();
         TopRegion.strID = "Image";
-        TopRegion.nWidth = (int)smil.nWidth;
-        TopRegion.nHeight = (int)(smil.nHeight * 2 / 3);
+        TopRegion.nWidth = smil.nWidth;
+        TopRegion.nHeight = smil.nHeight * 2 / 3;
         smil.AddRegion(TopRegion);
 
         Smil.Region BottomRegion = new Smil.Region();
         BottomRegion.strID = "Text";
-        BottomRegion.nWidth = (int) smil.nWidth;
-        BottomRegion.nHeight = (int)(smil.nHeight * 1 / 3);
+        BottomRegion.nWidth = smil.nWidth;
+        BottomRegion.nHeight = smil.nHeight * 1 / 3;
         BottomRegion.nTop = TopRegion.nHeight;
         smil.AddRegion(BottomRegion);
 

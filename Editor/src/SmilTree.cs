@@ -416,8 +416,7 @@ namespace MMS
 			for(int i=3;i<tnProp.GetNodeCount(false);i++) 
 			{
 				Smil.Region region = new Smil.Region();
-				string s = tnProp.Nodes[i].Text;
-				region.strID = s.Replace("Region ","");
+				region.strID = tnProp.Nodes[i].Text.Replace("Region ","");
 				region.nWidth = ((TreeNodeInteger) tnProp.Nodes[i].Nodes[0]).nValue;
 				region.nHeight = ((TreeNodeInteger) tnProp.Nodes[i].Nodes[1]).nValue;
 				region.nTop = ((TreeNodeInteger) tnProp.Nodes[i].Nodes[2]).nValue;

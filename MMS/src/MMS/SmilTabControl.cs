@@ -178,7 +178,7 @@ namespace MMS
             MCI Audio = new MCI(strFilename);
 
             // A nonzero result from Play is treated as failure.
-            if (Audio.Play() != 0)
+            if (Audio.Play() != MCI.NOERROR)
                 MessageBox.Show(String.Format("Cannot play \"{0}\".",Path.GetFileName(strFilename)), "Error while playing", MessageBoxButtons.OK, MessageBoxIcon.Error);
             else
             {

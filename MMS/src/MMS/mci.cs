@@ -42,23 +42,19 @@ namespace MMS
 		}
 		public int Play()
 		{
-			int nRetVal = SendCommand("play " + strAlias);
-			return nRetVal;
+			return SendCommand("play " + strAlias);
 		}
 
 		public int Pause()
 		{
-			string strCmd = "pause " + strAlias;
-
-			return SendCommand(strCmd);
+			return SendCommand("pause " + strAlias);
 		}
 		/// <summary>
 		/// Sends close, not stop, so the alias is released and the object cannot play again.
 		/// </summary>
 		public int Stop()
 		{
-			string strCmd = "close " + strAlias;
-			return SendCommand(strCmd);
+			return SendCommand("close " + strAlias);
 		}
 
 		public string GetError(int nError)
@@ -76,8 +72,7 @@ namespace MMS
 		private static int SendCommand(string strCommand)
 		{
 			StringBuilder strResult = new StringBuilder(1024, 1024);
-			int nRetVal = mciSendString(strCommand, strResult, 1024, 0);
-			return nRetVal;
+			return mciSendString(strCommand, strResult, 1024, 0);
 		}
 	}
 }

@@ -149,7 +149,7 @@ namespace PDADisplay
 			  if (nMaxPageNumber>0)
     			  strInfo = string.Format("Slide {0} of {1}", nCurrentPageNumber+1, nMaxPageNumber);
               else
-   			      strInfo = string.Format("no Slides");
+   			      strInfo = "no Slides";
 			  
 			  SizeF size = graph.MeasureString(strInfo, 
 				                               new Font("Verdana", 8, FontStyle.Bold) );
@@ -182,7 +182,7 @@ namespace PDADisplay
 			  // slide without a duration is not auto-advanced.
 			  timer.Enabled=false;
 			  if (!bAutoSlide || smilDocument.arSlides[nCurrentPageNumber].dDuration<=0) return;
-			  timer.Interval = (1000) * smilDocument.arSlides[nCurrentPageNumber].dDuration;
+			  timer.Interval = 1000 * smilDocument.arSlides[nCurrentPageNumber].dDuration;
 			  timer.Enabled=true;
 		  }
 
@@ -213,15 +213,11 @@ namespace PDADisplay
     			  // reported as false.
     			  using (System.IO.StreamReader stream = new System.IO.StreamReader(smilDocument.arSlides[nCurrentPageNumber].strUrlText))
 				  {
-     			    string id;
-    			    id=smilDocument.arSlides[nCurrentPageNumber].strTextRegionID;
-				    int ptr=0;
-				    // ptr tracks the foreach position so the matching region can be read by index.
-				    foreach(Smil.Region ID in smilDocument.arRegions)
+     			    string id=smilDocument.arSlides[nCurrentPageNumber].strTextRegionID;
+				    foreach(Smil.Region region in smilDocument.arRegions)
 				    {
-					    if (ID.strID==id)
-  				        return AddText(stream.ReadToEnd(), smilDocument.arRegions[ptr].nLeft, smilDocument.arRegions[ptr].nTop, smilDocument.arRegions[ptr].nWidth, smilDocument.arRegions[ptr].nHeight);
-					    ptr++;
+					    if (region.strID==id)
+  				        return AddText(stream.ReadToEnd(), region.nLeft, region.nTop, region.nWidth, region.nHeight);
 				    }
 			        // With no matching region the text spans the whole document area from the
 			        // origin.
@@ -262,14 +258,11 @@ namespace PDADisplay
  		  {
 			  try
 			  {  
-     			  string id;
-    			  id=smilDocument.arSlides[nCurrentPageNumber].strImageRegionID;
-				  int ptr=0;
-				  foreach(Smil.Region ID in smilDocument.arRegions)
+     			  string id=smilDocument.arSlides[nCurrentPageNumber].strImageRegionID;
+				  foreach(Smil.Region region in smilDocument.arRegions)
 				  {
-					  if (ID.strID==id)
-  				      return AddPicture(smilDocument.arSlides[nCurrentPageNumber].strUrlImage, smilDocument.arRegions[ptr].nLeft, smilDocument.arRegions[ptr].nTop, smilDocument.arRegions[ptr].nWidth, smilDocument.arRegions[ptr].nHeight);
-					  ptr++;
+					  if (region.strID==id)
+  				      return AddPicture(smilDocument.arSlides[nCurrentPageNumber].strUrlImage, region.nLeft, region.nTop, region.nWidth, region.nHeight);
 				  }
   			      return AddPicture(smilDocument.arSlides[nCurrentPageNumber].strUrlImage,0, 0, smilDocument.nWidth, smilDocument.nHeight);
 			  }
