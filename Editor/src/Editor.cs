@@ -25,7 +25,6 @@ namespace MMS
     SmilTree tree = null;
     Smil smil = null;
     PDA_Display display = null;
-    PrintDocument printDoc = new PrintDocument();
     
     public Editor()
     {
@@ -104,7 +103,6 @@ namespace MMS
 
         try
         {
-            // A fresh document on each print, so the printDoc field is never used here.
             PrintDocument printDoc = new PrintDocument();
             printDoc.PrintPage += new PrintPageEventHandler(OnPrintPage);
             printDoc.Print();

@@ -9,9 +9,6 @@ namespace MMS
 	/// </summary>
 	public class SmilTree : TreeView
 	{
-		// keep track of current slide
-		public int nCurrentSlide = 0;
-
 		public SmilTree()
 		{
 			// we need to intercept the AfterSelect event because SMIL-attributes
