@@ -19,7 +19,7 @@ namespace PDADisplay
 			  public string text;				// Menu text
 			  public bool   bold;			    // Bold/UnBold ? 
 			  public Color  fontClr;			// Font color
-			  public float  yPosition;			// Y-position in %
+			  public float  yPosition;			// Y-position in the 200-high reference space
 		  }
 
 
